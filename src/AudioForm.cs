@@ -215,7 +215,11 @@ namespace AudioClipper
                 {
                     string extension = Path.GetExtension(wave).ToLower();
                     if (extension == ".wav" || (extension == ".mp3" && haveLame))
+                    {
+                        // The loader reports through Invoke, which needs the window handle.
+                        CreateHandle();
                         loadWaveFile(wave);
+                    }
                 }
             }
         }

@@ -1,0 +1,9 @@
+// TEMPORARY skeleton: to be written.
+using System;
+using System.Windows.Forms;
+using NAudio.Wave;
+
+namespace AudioClipper
+{
+    public class DonateForm : Form { }
+}

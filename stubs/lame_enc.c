@@ -1,0 +1,2 @@
+/* TEMPORARY skeleton */
+#include <lame/lame.h>
