@@ -176,6 +176,9 @@ namespace AudioClipper
                         // count).
                         if (end > pos && start < pos + count)
                         {
+                            // An earlier clip in this buffer has already kept the bytes up to
+                            // this clip's start.
+                            bool first = !flag;
                             flag = true;
                             int end_t = count;
                             // The kept tail after this clip stops where the next clip begins, so
@@ -207,8 +210,12 @@ namespace AudioClipper
                             else
                             {
                                 // The clip starts inside this buffer, so the bytes before it are
-                                // kept. Example: pos = 0, start = 1000 keeps offsets 0 to 999.
-                                arr.Add(new Segment(0, (int)(start - pos)));
+                                // kept, unless an earlier clip kept them. Example: pos = 0, start =
+                                // 1000 keeps offsets 0 to 999.
+                                if (first)
+                                {
+                                    arr.Add(new Segment(0, (int)(start - pos)));
+                                }
                                 if (end < pos + end_t)
                                 {
                                     int start_t = (int)(end - pos);

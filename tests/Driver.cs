@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using AudioClipper;
 using NAudio.Wave;
 using Xunit;
@@ -61,6 +62,29 @@ namespace AudioClipper.Tests
                 Application.DoEvents();
                 Thread.Sleep(2);
             } while (DateTime.Now < end);
+        }
+
+        /// <summary>
+        /// Answers the next dialog, modal form or message box, from a timer that runs inside the
+        /// dialog's own message loop.
+        /// </summary>
+        public static void Answer(Action<Form> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += new EventHandler(delegate
+            {
+                foreach (Form dialog in Application.OpenForms)
+                {
+                    if (!(dialog is AudioForm) && dialog.Visible)
+                    {
+                        timer.Stop();
+                        answer(dialog);
+                        return;
+                    }
+                }
+            });
+            timer.Start();
         }
 
         public static T Field<T>(object o, string name)

@@ -33,5 +33,35 @@ namespace AudioClipper.Tests
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// A file named .mp3 that is not one is refused, the working copy stays and the file
+        /// buttons come back.
+        /// </summary>
+        [Fact]
+        public void BadMP3IsRefused()
+        {
+            string wave = Driver.MakeWave("keep.wav", 8000, 1, 0.5);
+            string bad = Path.Combine(Driver.Home, "bad.mp3");
+            File.WriteAllText(bad, "not an mp3");
+            AudioForm form = Driver.Start(wave);
+            try
+            {
+                string message = null;
+                Driver.Answer(dialog =>
+                {
+                    message = Driver.Field<string>(dialog, "msgbox_text");
+                    dialog.Close();
+                });
+                form.loadWaveFile(bad);
+                Driver.WaitFor(() => message != null && Driver.Field<Button>(form, "openButton").Enabled);
+                Assert.Equal("This MP3 is not supported", message);
+                Assert.Equal(Driver.Data(wave), Driver.Data(Driver.WorkFile(AudioForm.ACTIVE_WAVE_FILE_NAME)));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
     }
 }
