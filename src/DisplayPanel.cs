@@ -7,9 +7,10 @@ using NAudio.Wave;
 namespace AudioClipper
 {
     /// <summary>
-    /// The waveform graph. Positions are units of 10 ms, one pixel column each, and the current
-    /// position is drawn at the centre column. Marks and clips are kept in units; getClips turns
-    /// them into byte ranges of the normal-speed format for SaveActivity.
+    /// The waveform graph, clipped stretches in grey. Positions are units of 10 ms, one pixel
+    /// column each, and the current position is drawn at the centre column. Marks and clips are
+    /// kept in units; getClips turns them into byte ranges of the normal-speed format for
+    /// SaveActivity.
     /// </summary>
     public class DisplayPanel : Panel
     {
@@ -232,7 +233,7 @@ namespace AudioClipper
                         if (unit < 0 || unit > max)
                             continue;
                         int half = (int)(channels[c][unit] * (band / 2 - 1) / peak);
-                        g.DrawLine(Pens.SeaGreen, x, middle - half, x, middle + half);
+                        g.DrawLine(inClip(unit) > 0 ? Pens.DarkGray : Pens.SeaGreen, x, middle - half, x, middle + half);
                     }
                 }
             }
