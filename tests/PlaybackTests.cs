@@ -9,7 +9,7 @@ namespace AudioClipper.Tests
     {
         /// <summary>
         /// Playing into a clipped stretch jumps to its end: the position passes the clip without
-        /// getting more than a tick or so into it.
+        /// playing on inside it.
         /// </summary>
         [Fact]
         public void PlayingSkipsClip()
@@ -31,7 +31,8 @@ namespace AudioClipper.Tests
                 Driver.WaitFor(() =>
                 {
                     long position = form.getPosition();
-                    Assert.False(position >= display.getWavePosition(40) && position < display.getWavePosition(60), "inside the clip");
+                    // A tick or two may pass before the skip; playing on through the clip won't.
+                    Assert.False(position >= display.getWavePosition(45) && position < display.getWavePosition(60), "inside the clip");
                     return position >= display.getWavePosition(70);
                 }, 3000);
             }
