@@ -138,7 +138,7 @@ namespace AudioClipper
 
         }
 
-        private void writeWave()
+        public void writeWave()
         {
                 // Positions are byte offsets into the audio data. A clip edge that does not fall
                 // on a frame boundary would shift or mix the channels.
