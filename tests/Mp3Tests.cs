@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using NAudio.Wave;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
 
 namespace AudioClipper.Tests
 {
@@ -86,27 +85,16 @@ namespace AudioClipper.Tests
         }
 
         /// <summary>
-        /// Answers the modal MP3 dialog from the UI thread once it is open, as a user would.
+        /// Answers the modal MP3 dialog once it is open, as a user would.
         /// </summary>
         private static void answer(string mode, string quality, string button)
         {
-            Timer timer = new Timer();
-            timer.Interval = 20;
-            timer.Tick += (s, e) =>
+            Driver.Answer(dialog =>
             {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is MP3ConfigForm)
-                    {
-                        timer.Dispose();
-                        Driver.Field<RadioButton>(open, mode).Checked = true;
-                        Driver.Field<RadioButton>(open, quality).Checked = true;
-                        Driver.Field<Button>(open, button).PerformClick();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
+                Driver.Field<RadioButton>(dialog, mode).Checked = true;
+                Driver.Field<RadioButton>(dialog, quality).Checked = true;
+                Driver.Field<Button>(dialog, button).PerformClick();
+            });
         }
     }
 }
