@@ -98,6 +98,15 @@ namespace AudioClipper.Tests
         }
 
         /// <summary>
+        /// Seeks to a unit as the scroll bar does when it is let go.
+        /// </summary>
+        public static void MoveTo(AudioForm form, int unit)
+        {
+            form.getScrollBar().Value = unit;
+            Call(form, "trackScrollAdjusted", true);
+        }
+
+        /// <summary>
         /// Clicks a button of the form through its Click handlers.
         /// </summary>
         public static void Click(AudioForm form, string button)

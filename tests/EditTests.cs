@@ -9,12 +9,6 @@ namespace AudioClipper.Tests
 {
     public class EditTests
     {
-        private static void moveTo(AudioForm form, int unit)
-        {
-            Driver.Field<HScrollBar>(form, "trackScrollBar").Value = unit;
-            Driver.Call(form, "trackScrollAdjusted", true);
-        }
-
         private static byte[] cut(byte[] data, params int[][] clips)
         {
             return data.Where((b, i) => !clips.Any(c => c[0] <= i && i < c[1])).ToArray();
@@ -34,18 +28,18 @@ namespace AudioClipper.Tests
             {
                 foreach (int unit in new int[] { 50, 70, 90, 100 })
                 {
-                    moveTo(form, unit);
+                    Driver.MoveTo(form, unit);
                     Driver.Click(form, "addMarkButton");
                 }
-                moveTo(form, 95);
+                Driver.MoveTo(form, 95);
                 Driver.Click(form, "previousMarkButton");
                 Assert.Equal(90, form.getPosition() / 160);
                 Driver.Click(form, "nextMarkButton");
                 Assert.Equal(100, form.getPosition() / 160);
                 Driver.Click(form, "clipButton");
-                moveTo(form, 95);
+                Driver.MoveTo(form, 95);
                 Driver.Click(form, "clipButton");
-                moveTo(form, 60);
+                Driver.MoveTo(form, 60);
                 Driver.Click(form, "clipButton");
 
                 string saved = Path.Combine(Driver.Home, "edit-saved.wav");

@@ -24,8 +24,7 @@ namespace AudioClipper.Tests
                 Driver.Click(form, "addMarkButton");
                 bar.Value = 40;
                 Driver.Click(form, "clipButton");
-                bar.Value = 20;
-                Driver.Call(form, "trackScrollAdjusted", true);
+                Driver.MoveTo(form, 20);
                 Driver.Click(form, "playButton");
                 DisplayPanel display = form.getDisplay();
                 Driver.WaitFor(() =>

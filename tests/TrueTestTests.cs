@@ -30,8 +30,7 @@ namespace AudioClipper.Tests
                 Driver.Click(form, "clipButton");
                 bar.Value = 450;
                 Driver.Click(form, "clipButton");
-                bar.Value = 500;
-                Driver.Call(form, "trackScrollAdjusted", true);
+                Driver.MoveTo(form, 500);
 
                 byte[] test = null;
                 long start = -1;
