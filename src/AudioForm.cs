@@ -573,8 +573,8 @@ namespace AudioClipper
 
         /// <summary>
         /// The readers are opened only once the loader has written all three working files.
-        /// Playback starts at normal speed from position 0, and the new display starts with no
-        /// marks. The Scroll handler is detached while the display is replaced.
+        /// Playback starts at the selected speed from position 0, and the new display starts with
+        /// no marks. The Scroll handler is detached while the display is replaced.
         /// </summary>
         public void setDisplay(Int64[][] channels, bool success)
         {
@@ -582,11 +582,15 @@ namespace AudioClipper
             slowTrack = new WaveFileReader(alt1SpeedFile);
             slowerTrack = new WaveFileReader(alt2SpeedFile);
             track = normalTrack;
+            if (slowRadioButton.Checked)
+                track = slowTrack;
+            else if (slowerRadioButton.Checked)
+                track = slowerTrack;
 
             graphPanel.Controls.Remove(display);
             trackScrollBar.Scroll -= trackScrollAction;
 
-            display = new DisplayPanel(channels, track.WaveFormat, graphPanel, new long[]{});
+            display = new DisplayPanel(channels, normalTrack.WaveFormat, graphPanel, new long[]{});
             graphPanel.Controls.Add(display);
             display.MouseDown += new MouseEventHandler(displayDownAction);
             display.MouseMove += new MouseEventHandler(displayMoveAction);

@@ -106,29 +106,37 @@ namespace AudioClipper
             int block = 16384;
             FileStream reader = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
             FileStream writer = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
-            byte[] buffer = new byte[block];
-
-            form.Invoke((MethodInvoker)delegate
+            // Closed in finally, also when the window closes and aborts this thread, so that the
+            // files can be deleted.
+            try
             {
-                form.getProgressBar().Value = 0;
-                // The block count is rounded up so that the final partial read still fits under
-                // Maximum. Example: 40000 bytes gives 40000 / 16384 + 1 = 3 steps for 3 reads.
-                form.getProgressBar().Maximum = (int) (reader.Length / block) + 1;
-                form.getStatusLabel().Text = "Status: Saving File";
-            });
+                byte[] buffer = new byte[block];
 
-            int count = reader.Read(buffer, 0, buffer.Length);
-            while (count > 0)
-            {
                 form.Invoke((MethodInvoker)delegate
                 {
-                    form.getProgressBar().Value += 1;
+                    form.getProgressBar().Value = 0;
+                    // The block count is rounded up so that the final partial read still fits under
+                    // Maximum. Example: 40000 bytes gives 40000 / 16384 + 1 = 3 steps for 3 reads.
+                    form.getProgressBar().Maximum = (int) (reader.Length / block) + 1;
+                    form.getStatusLabel().Text = "Status: Saving File";
                 });
-                writer.Write(buffer, 0, count);
-                count = reader.Read(buffer, 0, buffer.Length);
+
+                int count = reader.Read(buffer, 0, buffer.Length);
+                while (count > 0)
+                {
+                    form.Invoke((MethodInvoker)delegate
+                    {
+                        form.getProgressBar().Value += 1;
+                    });
+                    writer.Write(buffer, 0, count);
+                    count = reader.Read(buffer, 0, buffer.Length);
+                }
             }
-            writer.Close();
-            reader.Close();
+            finally
+            {
+                writer.Close();
+                reader.Close();
+            }
 
             form.Invoke((MethodInvoker)delegate
             {
@@ -140,11 +148,14 @@ namespace AudioClipper
 
         public void writeWave()
         {
+            WaveFileReader reader = new WaveFileReader(inWaveFile);
+            WaveFileWriter writer = new WaveFileWriter(tempFile, reader.WaveFormat);
+            // Closed in finally, like copyFile's streams.
+            try
+            {
                 // Positions are byte offsets into the audio data. A clip edge that does not fall
                 // on a frame boundary would shift or mix the channels.
                 int block = 16384;
-                WaveFileReader reader = new WaveFileReader(inWaveFile);
-                WaveFileWriter writer = new WaveFileWriter(tempFile, reader.WaveFormat);
                 byte[] buffer = new byte[block];
                 long pos = 0;
 
@@ -238,16 +249,22 @@ namespace AudioClipper
                     pos += count;
                     count = reader.Read(buffer, 0, buffer.Length);
                 }
+            }
+            finally
+            {
                 writer.Close();
                 reader.Close();
+            }
         }
 
         public bool WavToMP3(string wavFile, string mp3File)
         {
             bool result = false;
+            NAudio.Wave.WaveFileReader stream = null;
+            NAudio.Wave.WaveFormatConversionStream format = null;
             try
             {
-                var stream = new NAudio.Wave.WaveFileReader(wavFile);
+                stream = new NAudio.Wave.WaveFileReader(wavFile);
 
                 NAudio.Wave.WaveFormat inWaveFormat = stream.WaveFormat;
 
@@ -260,7 +277,7 @@ namespace AudioClipper
                 }
 
                 NAudio.Wave.WaveFormat outFormat = new NAudio.Wave.WaveFormat(inWaveFormat.SampleRate, inWaveFormat.BitsPerSample, channel);
-                var format = new NAudio.Wave.WaveFormatConversionStream(outFormat, stream);
+                format = new NAudio.Wave.WaveFormatConversionStream(outFormat, stream);
                 var mem = new WaveMP3.MP3FileWriter(mp3File, format);
                 try
                 {
@@ -291,7 +308,6 @@ namespace AudioClipper
                 finally
                 {
                     mem.Close();
-                    stream.Close();
                 }
             }
             catch (WaveMP3.MP3Exception ex)
@@ -312,6 +328,14 @@ namespace AudioClipper
                 {
                     MessageBox.Show((IWin32Window)form, ex.Message);
                 });
+            }
+            finally
+            {
+                // Also when a constructor failed, so that the temp file is not left open.
+                if (format != null)
+                    format.Close();
+                if (stream != null)
+                    stream.Close();
             }
 
             return result;
