@@ -176,21 +176,21 @@ namespace AudioClipper
 
                     // Segments of this buffer to keep. A clip is a byte range [start, end) in the
                     // input data, and the bytes inside it are dropped.
-                    ArrayList arr = new ArrayList();
-                    bool flag = false;
+                    ArrayList segments = new ArrayList();
+                    bool clipped = false;
                     for (int i = 0; i < clips.Length; i++)
                     {
-                        Int64[] team = clips[i];
-                        Int64 start = team[0];
-                        Int64 end = team[1];
+                        Int64[] clip = clips[i];
+                        Int64 start = clip[0];
+                        Int64 end = clip[1];
                         // Overlap test for the half-open ranges [start, end) and [pos, pos +
                         // count).
                         if (end > pos && start < pos + count)
                         {
                             // An earlier clip in this buffer has already kept the bytes up to
                             // this clip's start.
-                            bool first = !flag;
-                            flag = true;
+                            bool first = !clipped;
+                            clipped = true;
                             int end_t = count;
                             // The kept tail after this clip stops where the next clip begins, so
                             // the next clip's own pass can write what comes after it. This assumes
@@ -215,7 +215,7 @@ namespace AudioClipper
                                     // Example: pos = 16384, end = 20000 gives start_t = 3616, so
                                     // the bytes from offset 3616 up to end_t are kept.
                                     int start_t = (int)(end - pos);
-                                    arr.Add(new Segment(start_t, end_t - start_t));
+                                    segments.Add(new Segment(start_t, end_t - start_t));
                                 }
                             }
                             else
@@ -225,24 +225,24 @@ namespace AudioClipper
                                 // 1000 keeps offsets 0 to 999.
                                 if (first)
                                 {
-                                    arr.Add(new Segment(0, (int)(start - pos)));
+                                    segments.Add(new Segment(0, (int)(start - pos)));
                                 }
                                 if (end < pos + end_t)
                                 {
                                     int start_t = (int)(end - pos);
-                                    arr.Add(new Segment(start_t, end_t - start_t));
+                                    segments.Add(new Segment(start_t, end_t - start_t));
                                 }
                             }
                         }
                     }
 
                     // No clip touches this buffer, so the whole buffer is kept unchanged.
-                    if (!flag)
+                    if (!clipped)
                     {
-                        arr.Add(new Segment(0, count));
+                        segments.Add(new Segment(0, count));
                     }
 
-                    foreach (Segment seg in arr)
+                    foreach (Segment seg in segments)
                     {
                         writer.Write(buffer, seg.start, seg.len);
                     }
@@ -261,7 +261,7 @@ namespace AudioClipper
         {
             bool result = false;
             NAudio.Wave.WaveFileReader stream = null;
-            NAudio.Wave.WaveFormatConversionStream format = null;
+            NAudio.Wave.WaveFormatConversionStream converter = null;
             try
             {
                 stream = new NAudio.Wave.WaveFileReader(wavFile);
@@ -277,37 +277,37 @@ namespace AudioClipper
                 }
 
                 NAudio.Wave.WaveFormat outFormat = new NAudio.Wave.WaveFormat(inWaveFormat.SampleRate, inWaveFormat.BitsPerSample, channel);
-                format = new NAudio.Wave.WaveFormatConversionStream(outFormat, stream);
-                var mem = new WaveMP3.MP3FileWriter(mp3File, format);
+                converter = new NAudio.Wave.WaveFormatConversionStream(outFormat, stream);
+                var mp3Writer = new WaveMP3.MP3FileWriter(mp3File, converter);
                 try
                 {
-                    mem.MP3Event += updateWavToMP3;
+                    mp3Writer.MP3Event += updateWavToMP3;
                     // A quality value outside 0 to 2 leaves the writer's sampling at its default.
                     if (mp3Config.getQuality() == 2)
                     {
-                        mem.setSampling_MPEG1(WaveMP3.MP3FileWriter.MPEG1.MPEG1_44_1khz_128kbps);
+                        mp3Writer.setSampling_MPEG1(WaveMP3.MP3FileWriter.MPEG1.MPEG1_44_1khz_128kbps);
                     }
                     else if (mp3Config.getQuality() == 1)
                     {
-                        mem.setSampling_MPEG2(WaveMP3.MP3FileWriter.MPEG2.MPEG2_22_5khz_64kbps);
+                        mp3Writer.setSampling_MPEG2(WaveMP3.MP3FileWriter.MPEG2.MPEG2_22_5khz_64kbps);
                     }
                     else if (mp3Config.getQuality() == 0)
                     {
-                        mem.setSampling_MPEG2_5(WaveMP3.MP3FileWriter.MPEG2_5.MPEG2_5_11_025khz_32kbps);
+                        mp3Writer.setSampling_MPEG2_5(WaveMP3.MP3FileWriter.MPEG2_5.MPEG2_5_11_025khz_32kbps);
                     }
-                    mem.Write();
+                    mp3Writer.Write();
                     result = true;
                 }
                 catch (WaveMP3.MP3Exception ex)
                 {
                     form.Invoke((MethodInvoker)delegate
                     {
-                        MessageBox.Show((IWin32Window)form, ex.Message, "MP3FileWriter Exception");
+                        MessageBox.Show(form, ex.Message, "MP3FileWriter Exception");
                     });
                 }
                 finally
                 {
-                    mem.Close();
+                    mp3Writer.Close();
                 }
             }
             catch (WaveMP3.MP3Exception ex)
@@ -318,7 +318,7 @@ namespace AudioClipper
                 result = false;
                 form.Invoke((MethodInvoker)delegate
                 {
-                    MessageBox.Show((IWin32Window)form, ex.Message, "MP3FileWriter Exception");
+                    MessageBox.Show(form, ex.Message, "MP3FileWriter Exception");
                 });
             }
             catch (Exception ex)
@@ -326,14 +326,14 @@ namespace AudioClipper
                 result = false;
                 form.Invoke((MethodInvoker)delegate
                 {
-                    MessageBox.Show((IWin32Window)form, ex.Message);
+                    MessageBox.Show(form, ex.Message);
                 });
             }
             finally
             {
                 // Also when a constructor failed, so that the temp file is not left open.
-                if (format != null)
-                    format.Close();
+                if (converter != null)
+                    converter.Close();
                 if (stream != null)
                     stream.Close();
             }
