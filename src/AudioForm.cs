@@ -44,7 +44,7 @@ namespace AudioClipper
         private Thread commitThread;
 			
         private IWavePlayer player;
-        public WaveStream track; //waveplayer requires wave stream; displaypanel requirees wave format
+        public WaveStream track; //waveplayer requires wave stream
         private WaveStream normalTrack;
         private WaveStream slowTrack;
         private WaveStream slowerTrack;
@@ -157,23 +157,15 @@ namespace AudioClipper
             // Every working file lives under ApplicationData in a folder named by APP, so every
             // running instance uses the same paths. CreateDirectory does nothing if the folder
             // already exists.
-            string path1 = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            string[] pathComponents;
-            pathComponents = new string[] { path1, APP };
-            String path2 = System.IO.Path.Combine(pathComponents);
-            System.IO.Directory.CreateDirectory(path2);
-            pathComponents = new string[] { path2, ACTIVE_WAVE_FILE_NAME };
-            activeWaveFile = System.IO.Path.Combine(pathComponents);
-            pathComponents = new string[] { path2, TEST_WAVE_FILE_NAME };
-            testWaveFile = System.IO.Path.Combine(pathComponents);
-            pathComponents = new string[] { path2, TEMP_WAVE_FILE_NAME };
-            tempWaveFile = System.IO.Path.Combine(pathComponents);
-            pathComponents = new string[] { path2, ALT1_SPEED_FILE_NAME };
-            alt1SpeedFile = System.IO.Path.Combine(pathComponents);
-            pathComponents = new string[] { path2, ALT2_SPEED_FILE_NAME };
-            alt2SpeedFile = System.IO.Path.Combine(pathComponents);
-            pathComponents = new string[] { path2, LAME_LOCATION };
-            lameLocationFile = System.IO.Path.Combine(pathComponents);
+            string appData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            string workFolder = System.IO.Path.Combine(appData, APP);
+            System.IO.Directory.CreateDirectory(workFolder);
+            activeWaveFile = System.IO.Path.Combine(workFolder, ACTIVE_WAVE_FILE_NAME);
+            testWaveFile = System.IO.Path.Combine(workFolder, TEST_WAVE_FILE_NAME);
+            tempWaveFile = System.IO.Path.Combine(workFolder, TEMP_WAVE_FILE_NAME);
+            alt1SpeedFile = System.IO.Path.Combine(workFolder, ALT1_SPEED_FILE_NAME);
+            alt2SpeedFile = System.IO.Path.Combine(workFolder, ALT2_SPEED_FILE_NAME);
+            lameLocationFile = System.IO.Path.Combine(workFolder, LAME_LOCATION);
 
             //load lame for mp3 capability
             if (File.Exists(lameLocationFile)) //if this file exists; lamme was loaded
